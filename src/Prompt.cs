@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Pop-up that grows in over one second and closes on the first touch after it finishes.
+/// </summary>
+public class Prompt : MonoBehaviour
+{
+    private bool m_finished;
+
+    private void Awake()
+    {
+        m_finished = false;
+    }
+
+    private void Finished()
+    {
+        m_finished = true;
+    }
+
+    private void OnPointerDown(Vector3 position)
+    {
+        if(m_finished)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    private void Start()
+    {
+        iTween.ScaleFrom(gameObject, iTween.Hash("scale",
+                                                new Vector3(0.1f, 0.1f, 0.1f),
+                                                "time",
+                                                1,
+                                                "easetype",
+                                                iTween.EaseType.easeOutElastic));
+        // Matches the one-second tween so an early tap cannot close the prompt halfway through its
+        // animation.
+        Invoke("Finished", 1.0f);
+    }
+
+    void Update()
+    {
+        foreach(Touch view in Input.touches)
+        {
+            if (view.phase == TouchPhase.Began)
+            {
+                Vector3 point = Vector3.zero;
+                point.x = view.position.x;
+                point.y = view.position.y;
+                OnPointerDown(point);	
+            }
+        }
+    }
+}
