@@ -27,6 +27,7 @@ public class Main : MonoBehaviour, IBXListener {
     }
 
     private void Initialize() {
+        gameObject.AddComponent<PointerInput>();
     }
 
     private IEnumerator NotifyAdsLoaded(float delay) {

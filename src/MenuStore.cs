@@ -33,8 +33,8 @@ public class MenuStore : MonoBehaviour
         backBtn.btnclick += BackClick;
         unlockAllBtn.btnclick += UnlockAllClick;
         playBtn.btnclick += PlayClick;
-        teamBuyBtn.btnclick += TeamBuyClick;
-        powerBuyBtn.btnclick += PowerupBuyClick;
+        teamBuyBtn.Click += TeamBuyClick;
+        powerBuyBtn.Click += PowerupBuyClick;
     }
 
     void Update()

@@ -293,7 +293,7 @@ public class Player : MonoBehaviour
                 {
                     if(Mathf.Abs(direction.x) >= m_distanceForLongJump)
                     {
-                        if(Mathf.Abs(direction.x) >= m_distanceForUpJump)
+                        if(direction.y >= m_distanceForUpJump)
                         {
                             AnimatorController.Play(m_animInterceptRUL);
                         }

@@ -209,7 +209,7 @@ public class TargetsM : TargetMBehaviour
     protected override void TargetCollisionEnter_Once(TargetBonus bonus, Collider other)
     {
         base.TargetCollisionEnter_Once(bonus, other);
-        this.SetTargetCount(base.TargetHits + 1);
+        this.SetTargetCount(this.TargetHits + 1);
         // Example: 100 points per goal with a multiplier of 1.5 adds 150; fractions are truncated
         // by the int cast.
         float num = (float)this.m_scorePerGoal * bonus.multiplierScore;

@@ -7,6 +7,14 @@ namespace Market {
         private static IAPListener s_instance;
 
         private IAPListener() {
+            OnePF.OpenIABEventManager.billingSupportedEvent += Billing_Supported;
+            OnePF.OpenIABEventManager.billingNotSupportedEvent += Billing_NotSupported;
+            OnePF.OpenIABEventManager.purchaseSucceededEvent += Billing_PurchaseSucceeded;
+            OnePF.OpenIABEventManager.purchaseFailedEvent += Billing_PurchaseFailed;
+            OnePF.OpenIABEventManager.consumePurchaseSucceededEvent += Billing_ConsumePurchaseSucceeded;
+            OnePF.OpenIABEventManager.consumePurchaseFailedEvent += Billing_ConsumePurchaseFailed;
+            OnePF.OpenIABEventManager.queryInventorySucceededEvent += Billing_QueryInventorySucceeded;
+            OnePF.OpenIABEventManager.queryInventoryFailedEvent += Billing_QueryInventoryFailed;
         }
 
         /// <summary>
@@ -89,6 +97,15 @@ namespace Market {
         }
 
         public void Terminate() {
+            OnePF.OpenIABEventManager.billingSupportedEvent -= Billing_Supported;
+            OnePF.OpenIABEventManager.billingNotSupportedEvent -= Billing_NotSupported;
+            OnePF.OpenIABEventManager.purchaseSucceededEvent -= Billing_PurchaseSucceeded;
+            OnePF.OpenIABEventManager.purchaseFailedEvent -= Billing_PurchaseFailed;
+            OnePF.OpenIABEventManager.consumePurchaseSucceededEvent -= Billing_ConsumePurchaseSucceeded;
+            OnePF.OpenIABEventManager.consumePurchaseFailedEvent -= Billing_ConsumePurchaseFailed;
+            OnePF.OpenIABEventManager.queryInventorySucceededEvent -= Billing_QueryInventorySucceeded;
+            OnePF.OpenIABEventManager.queryInventoryFailedEvent -= Billing_QueryInventoryFailed;
+            s_instance = null;
         }
     }
 }

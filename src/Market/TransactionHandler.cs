@@ -1,0 +1,3 @@
+namespace Market {
+    public delegate void TransactionHandler(ITransaction transaction);
+}

@@ -1,0 +1,6 @@
+// The other half of MenuGameOver: Showaddd is the Android build's ad hook. Ads are not rebuilt, so
+// it is declared without a body and its call in Start does nothing.
+public partial class MenuGameOver
+{
+    partial void Showaddd();
+}

@@ -1,0 +1,5 @@
+public enum PowerupIds {
+    Power,
+    Curve,
+    Points
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Google Mobile Ads plug-in's AdRequest (see README): a request, made by its Builder.
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build()
+            {
+                return new AdRequest();
+            }
+        }
+    }
+}
