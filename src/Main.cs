@@ -28,6 +28,7 @@ public class Main : MonoBehaviour, IBXListener {
 
     private void Initialize() {
         gameObject.AddComponent<PointerInput>();
+        Configuration.GetInstance().GameSessionCount++;
     }
 
     private IEnumerator NotifyAdsLoaded(float delay) {

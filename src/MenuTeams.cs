@@ -129,6 +129,11 @@ public class MenuTeams : MonoBehaviour
             }
         }
         #endregion
+
+        if (Configuration.GetInstance().ShouldShowRate())
+        {
+            m_rateUInstance = Instantiate(m_rateUIPRFB) as GameObject;
+        }
     }
 
     private void Update()

@@ -16,6 +16,7 @@ public abstract class EngineTest : IDisposable
     {
         Engine.Reset();
         Engine.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        OnePF.OpenIAB.testPaid = false;
         NewProcess();
     }
 
@@ -41,6 +42,18 @@ public abstract class EngineTest : IDisposable
             Engine.SetField(c, field, value);
         go.SetActive(true);
         return c;
+    }
+
+    /// <summary>A new active object with a MyButton.Button, to hand to a menu's fields.</summary>
+    protected static MyButton.Button Button(string name)
+    {
+        return new GameObject(name).AddComponent<MyButton.Button>();
+    }
+
+    /// <summary>A new active object with an NGUI label.</summary>
+    protected static UILabel Label(string name)
+    {
+        return new GameObject(name).AddComponent<UILabel>();
     }
 
     /// <summary>Boots the game as the example host does, and leaves it in the boot level.</summary>

@@ -232,6 +232,7 @@ namespace Market {
             m_tickets.Add(m_unlockall);
 
             m_receivedCoinsDate = DateTime.Now;
+            Read();
 
             TeamTicket team = FindTeam(m_defaultTeam);
             if (!team.IsBought()) {
@@ -256,6 +257,7 @@ namespace Market {
 
         private void OnDestroy() {
             OpenIAB.unbindService();
+            Save();
         }
 
         private void OnDisable() {
@@ -373,6 +375,7 @@ namespace Market {
         }
 
         private void TransactionCompleted(ITransaction transaction) {
+            Save();
         }
 
         private void TransactionRejected(ITransaction transaction) {

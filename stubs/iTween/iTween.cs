@@ -51,9 +51,8 @@ public class iTween : MonoBehaviour
 
     public static void Stop(GameObject target)
     {
-        foreach (iTween tween in target.GetComponentsInChildren<iTween>(true))
-            if (tween.gameObject == target)
-                Destroy(tween);
+        foreach (iTween tween in target.GetComponents<iTween>())
+            Destroy(tween);
     }
 
     private static void Launch(GameObject target, Hashtable table, Kind kind)
