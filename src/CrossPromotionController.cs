@@ -101,14 +101,14 @@ public class CrossPromotionController : MonoBehaviour {
 		// Layout is rebuilt only when the aspect changes. A change to orthographicSize alone does
 		// not trigger it.
 		if(_aspect != _guiCamera.aspect) {
+            this.AdjustBorders();
+            this.AdjustCameraBounds();
             // A docked bubble is snapped back to the dock point, converted into this board's local
             // space.
             if(_lastBubble != null && _lastBubble.docked)
     			_lastBubble.transform.localPosition = transform.InverseTransformPoint(this.GetDockPosition());
 			_aspect = _guiCamera.aspect;
             this.AdjustDocks();
-            this.AdjustBorders();
-            this.AdjustCameraBounds();
 		}
 	}
     IEnumerator GetFirstAd()

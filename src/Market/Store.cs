@@ -368,7 +368,7 @@ namespace Market {
                 return false;
 
             ticket.Quantity -= quantity;
-            if (ticket.Quantity <= 0 && IsEquipped(ticket)) {
+            if (ticket.Quantity <= 0 && ticket.Equipped) {
                 Unequip(ticket);
             }
             return true;

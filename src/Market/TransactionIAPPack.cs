@@ -44,6 +44,9 @@ namespace Market
             {
                 Fail(this);
             }
+            IAPListener.GetInstance().PurchaseSucceded -= PurchaseSucceded;
+            IAPListener.GetInstance().PurchaseFailed -= PurchaseFailed;
+            IAPListener.GetInstance().BillingNotSupported -= BillingNotSupported;
         }
 
         public virtual void Excecute()
@@ -66,6 +69,9 @@ namespace Market
             {
                 Fail(this);
             }
+            IAPListener.GetInstance().PurchaseSucceded -= PurchaseSucceded;
+            IAPListener.GetInstance().PurchaseFailed -= PurchaseFailed;
+            IAPListener.GetInstance().BillingNotSupported -= BillingNotSupported;
         }
 
         protected virtual void PurchaseSucceded(OnePF.Purchase obj)
@@ -74,6 +80,9 @@ namespace Market
             {
                 return;
             }
+            IAPListener.GetInstance().PurchaseSucceded -= PurchaseSucceded;
+            IAPListener.GetInstance().PurchaseFailed -= PurchaseFailed;
+            IAPListener.GetInstance().BillingNotSupported -= BillingNotSupported;
 
             if (Store.GetInstance().Give(this.Ticket, Quantity))
             {

@@ -21,9 +21,10 @@ namespace UnityEngine
             get { return RuntimePlatform.WindowsEditor; }
         }
 
+        // The folder exists, as on a device.
         public static string persistentDataPath
         {
-            get { return Engine.PersistentDataPath; }
+            get { System.IO.Directory.CreateDirectory(Engine.PersistentDataPath); return Engine.PersistentDataPath; }
         }
 
         public static void LoadLevel(string name)

@@ -15,7 +15,7 @@ namespace UnityEngine
                 m_enabled = value;
                 MonoBehaviour b = this as MonoBehaviour;
                 if (b != null && b.m_awoken && gameObject.activeInHierarchy)
-                    Engine.Message(b, value ? "OnEnable" : "OnDisable", null, false);
+                    Engine.Message(b, value ? "OnEnable" : "OnDisable", null);
             }
         }
     }

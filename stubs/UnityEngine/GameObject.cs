@@ -157,7 +157,7 @@ namespace UnityEngine
             bool received = false;
             foreach (MonoBehaviour b in m_components.OfType<MonoBehaviour>().ToArray())
                 if (!b.m_destroyed)
-                    received |= Engine.Message(b, methodName, value, true);
+                    received |= Engine.Message(b, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
