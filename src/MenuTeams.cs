@@ -296,11 +296,10 @@ public class MenuTeams : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// This handler has no rate UI check, so it still runs while that UI is open.
-    /// </summary>
     private void PowerClick(ToggleButton toggle, MyButton.Button button, Vector3 pointer)
     {
+        if(m_rateUInstance != null)
+            return;
         Market.PowerupTicket power = Market.Store.GetInstance().FindPowerup(PowerupIds.Power);
         if (power != null)
         {

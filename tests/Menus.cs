@@ -111,13 +111,16 @@ public abstract class Menus : EngineTest
         return Menu<UIRate>(Engine.Prefab("Rate")).gameObject;
     }
 
-    /// <summary>Needs the store (Boot).</summary>
+    /// <summary>Its pieces are made before the menu's own object. Needs the store (Boot).</summary>
     protected static MenuTeams Teams()
     {
+        // The menu's object comes first, so its Start, which locks unbought power-ups, runs first.
+        GameObject go = new GameObject("Menu Teams");
         Camera cam = UICamera();
-        return Menu<MenuTeams>(new GameObject("Menu Teams"), ("m_team", Display("Team", cam)), ("m_oponent", Display("Oponent", cam)),
+        (string, object)[] fields = { ("m_team", Display("Team", cam)), ("m_oponent", Display("Oponent", cam)),
             ("m_power", Toggle("Power")), ("m_curve", Toggle("Curve")), ("m_points", Toggle("Points")),
-            ("m_teamsInvalid", Engine.Prefab("Teams Invalid").AddComponent<PromptTeamsInvalid>()), ("m_rateUIPRFB", RatePrefab()));
+            ("m_teamsInvalid", Engine.Prefab("Teams Invalid").AddComponent<PromptTeamsInvalid>()), ("m_rateUIPRFB", RatePrefab()) };
+        return Menu<MenuTeams>(go, fields);
     }
 
     /// <summary>A play level's HUD under the UI root, with the pause menu's prefab. Needs CytarenSdk (Boot).</summary>
@@ -146,14 +149,11 @@ public abstract class Menus : EngineTest
             ("m_minimunDrag", 0.1f), ("m_touchArea", new Rect(0f, 0f, 1f, 1f)));
     }
 
-    /// <summary>Ends this run and starts the next one: boot, then the team menu, started.</summary>
-    protected static MenuTeams NextSession()
+    /// <summary>Ends this run and boots the next one, as a player's next session.</summary>
+    protected static void NextSession()
     {
         Engine.Reset();
         NewProcess();
         Boot();
-        MenuTeams teams = Teams();
-        Engine.Frame();
-        return teams;
     }
 }
