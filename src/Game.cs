@@ -76,12 +76,6 @@ public class Game : MonoBehaviour {
                 m_ball = spawn.GetComponent<DraggingPhysics>();
         }
         m_ball.Kicked += BallKicked;
-        foreach (GameObject spawn in m_spawns) {
-            if (spawn != null && spawn.GetComponent<Player>() != null) {
-                spawn.GetComponent<Player>().Ball = m_ball.rigidbody;
-                spawn.GetComponent<Player>().BallDetection = true;
-            }
-        }
 
         if (m_camera != null && m_goal != null)
             m_camera.Look(m_ball.gameObject, m_goal.gameObject);
@@ -155,9 +149,18 @@ public class Game : MonoBehaviour {
         return m_intro != null && m_intro.gameObject.activeInHierarchy && m_intro.IsPlaying();
     }
 
+    /// <summary>
+    /// The players get the ball here rather than at the spawn, as their Start turns detection off.
+    /// </summary>
     private void BallKicked(DraggingPhysics kicked) {
         m_shotOpen = true;
         m_shotElapsed = 0f;
+        foreach (GameObject spawn in m_spawns ?? new GameObject[0]) {
+            if (spawn != null && spawn.GetComponent<Player>() != null) {
+                spawn.GetComponent<Player>().Ball = m_ball.rigidbody;
+                spawn.GetComponent<Player>().BallDetection = true;
+            }
+        }
     }
 
     private void GoalAreaEnter(GameObject o, Collider other) {

@@ -35,7 +35,7 @@ public class TutorialM : Game
 	{
 		if (this.m_win != null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.m_win) as GameObject;
+			GameObject gameObject = UnityEngine.Object.Instantiate(this.m_win.gameObject) as GameObject;
 			if (gameObject != null)
 			{
 				gameObject.transform.SetParent(base.root.transform);

@@ -34,6 +34,8 @@ public class UIContinue : MonoBehaviour, IBXListener
 
     public void onAdRewardedClosed()
     {
+        // Destroy waits for the frame's end; until then Update must not hide the new ball.
+        this.enabled = false;
         this.SetBallEnabled(true);
         UnityEngine.Object.FindObjectOfType<HUD>().SetPauseButtonEnabled(true);
         // The ball is shown again before Continue runs.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using AlbeTix.IxviRo.CrossPromotion;
 using UnityEngine;
 using Xunit;
@@ -49,7 +50,7 @@ public class CrossPromotionTests : EngineTest
     }
 
     [Fact]
-    public void SetAdsParsesAGoodLineOnlyAndNoAdIsEverHandedOut()
+    public void SetAdsParsesAGoodLineOnlyAndAvailableAdsAreHandedOutOneARequest()
     {
         CrossPromotionManager manager = Make<CrossPromotionManager>("Cross Promotion");
         manager.SetAds("2#a.png#p1");
@@ -57,11 +58,17 @@ public class CrossPromotionTests : EngineTest
         manager.SetAds("2#a.png#p1#b.png#p2");
         Assert.True(manager.IsInitialized);
 
-        // Ads start unavailable and nothing makes one available, so a request stays unanswered.
+        // Ads start unavailable, so a request waits until an ad's image has come (the download is
+        // the ad server's part: here the first ad is marked as its download would leave it).
         List<CrossPromotionAd> handed = new List<CrossPromotionAd>();
         manager.GetNextAd(ad => handed.Add(ad));
-        Engine.Run(1f);
         Assert.Empty(handed);
+        List<CrossPromotionAd> ads = (List<CrossPromotionAd>)typeof(CrossPromotionManager)
+            .GetField("_adsList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager);
+        typeof(CrossPromotionAd).GetField("_available", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ads[0], true);
+        manager.ImageDownloadedCallback();
+        manager.GetNextAd(ad => handed.Add(ad));
+        Assert.Equal(new[] { "a.png" }, handed.ConvertAll(ad => ad.OnTouched()));
     }
 
     [Fact]
