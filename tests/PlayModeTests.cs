@@ -122,9 +122,9 @@ public class PlayModeTests : PlayField
         Assert.InRange(held.z, 4.5f, 6.5f);
         Assert.Null(GameObject.Find("Swipe Hint(Clone)"));
         Assert.NotNull(GameObject.Find("Drag Hint(Clone)"));
-        Engine.Touch(new Touch(0, new Vector2(480f, 100f), Vector2.zero, TouchPhase.Began));
+        Engine.Touch(new Touch(0, new Vector2(480f, 100f), TouchPhase.Began));
         Engine.Frame();
-        Engine.Touch(new Touch(0, new Vector2(480f, 200f), new Vector2(0f, 100f), TouchPhase.Moved));
+        Engine.Touch(new Touch(0, new Vector2(480f, 200f), TouchPhase.Moved));
         Engine.Frame();
         Engine.Run(1.5f);
         Assert.True(mode.WasGoal);

@@ -48,13 +48,13 @@ public class ScenePieceTests : EngineTest
     public void APromptClosesOnlyOnATouchThatBeginsAfterItsFirstSecond()
     {
         Prompt prompt = Make<Prompt>("Prompt");
-        Touch began = new Touch(0, new Vector2(100f, 100f), Vector2.zero, TouchPhase.Began);
+        Touch began = new Touch(0, new Vector2(100f, 100f), TouchPhase.Began);
         Engine.Run(0.9f);
         Engine.Touch(began);
         Engine.Frame();
         Assert.False(prompt == null);
         Engine.Run(0.2f);
-        Engine.Touch(new Touch(0, new Vector2(100f, 100f), Vector2.zero, TouchPhase.Stationary));
+        Engine.Touch(new Touch(0, new Vector2(100f, 100f), TouchPhase.Stationary));
         Engine.Frame();
         Assert.False(prompt == null);
         Engine.Touch(began);

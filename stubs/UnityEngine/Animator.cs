@@ -8,8 +8,6 @@ namespace UnityEngine
     {
         public float speed = 1f;
         private int m_state;
-        // State name hash to tag hash, as a controller asset would give them; set by a host. A list, so Instantiate copies it.
-        private List<KeyValuePair<int, int>> m_tags = new List<KeyValuePair<int, int>>();
         private Dictionary<string, int> m_integers = new Dictionary<string, int>();
 
         // Hashes are compared as given, so a state played by its full path ("Base Layer.Idle") answers to that name.
@@ -18,34 +16,15 @@ namespace UnityEngine
             m_state = stateNameHash;
         }
 
+        // No controller asset gives the states tags here, so tagHash is 0.
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            int tag = 0;
-            foreach (KeyValuePair<int, int> pair in m_tags)
-            {
-                if (pair.Key == m_state)
-                {
-                    tag = pair.Value;
-                }
-            }
-            return new AnimatorStateInfo(m_state, tag);
-        }
-
-        public void SetStateTag(string stateName, string tag)
-        {
-            m_tags.Add(new KeyValuePair<int, int>(StringToHash(stateName), StringToHash(tag)));
+            return new AnimatorStateInfo(m_state, 0);
         }
 
         public void SetInteger(string name, int value)
         {
             m_integers[name] = value;
-        }
-
-        public int GetInteger(string name)
-        {
-            int value;
-            m_integers.TryGetValue(name, out value);
-            return value;
         }
 
         // 32-bit FNV-1a of the UTF-8 bytes: stable across runs.

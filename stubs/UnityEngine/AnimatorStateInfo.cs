@@ -12,7 +12,6 @@ namespace UnityEngine
             m_tagHash = tagHash;
         }
 
-        public int nameHash { get { return m_nameHash; } }
         public int tagHash { get { return m_tagHash; } }
 
         public bool IsName(string name) { return Animator.StringToHash(name) == m_nameHash; }

@@ -27,11 +27,6 @@ namespace UnityEngine
             get { return s_touches.Length; }
         }
 
-        public static Touch GetTouch(int index)
-        {
-            return s_touches[index];
-        }
-
         public static bool GetKeyUp(KeyCode key)
         {
             return s_keysUp.Contains(key);

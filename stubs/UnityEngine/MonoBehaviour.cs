@@ -38,19 +38,9 @@ namespace UnityEngine
             m_invokes.RemoveAll(i => i.method == methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return m_invokes.Exists(i => i.method == methodName);
-        }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
         }
 
         public static void print(object message)

@@ -1,17 +1,9 @@
-// Stand-in for the Unity engine's Random (see README): a seedable source; float ranges include max, int ranges exclude it.
+// Stand-in for the Unity engine's Random (see README): one shared source; float ranges include max, int ranges exclude it.
 namespace UnityEngine
 {
     public static class Random
     {
         private static System.Random s_random = new System.Random();
-        private static int s_seed;
-
-        public static int seed
-        {
-            get { return s_seed; }
-            set { s_seed = value; s_random = new System.Random(value); }
-        }
-
         // 0 to 1, both included.
         public static float value { get { return s_random.Next(16777217) / 16777216f; } }
 

@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float fixedTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float fixedDeltaTime = 0.02f;
 
@@ -34,7 +33,6 @@ namespace UnityEngine
         {
             s_frameDeltaTime = deltaTime;
             deltaTime = fixedDeltaTime;
-            fixedTime += fixedDeltaTime;
         }
 
         internal static void EndFixedStep()
@@ -44,7 +42,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = 0f;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
             frameCount = 0;
             s_timeScale = 1f;
             fixedDeltaTime = 0.02f;
