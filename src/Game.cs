@@ -139,6 +139,19 @@ public class Game : MonoBehaviour {
             SetHighScore(m_score);
     }
 
+    /// <summary>
+    /// Opens the continue offer under the UI root in place of the results, unless the mode has none
+    /// or one is open already: its skip ends the round through notContinue.
+    /// </summary>
+    protected bool OpenContinue(GameObject prefab, ref GameObject instance) {
+        if (prefab == null || instance != null)
+            return false;
+        instance = Instantiate(prefab) as GameObject;
+        instance.transform.SetParent(root.transform);
+        instance.transform.localScale = Vector3.one;
+        return true;
+    }
+
     protected virtual void SetHighScore(int score) {
         m_highScore = score;
         if (m_hud != null)

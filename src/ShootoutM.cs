@@ -46,7 +46,7 @@ public class ShootoutM : Game {
 	{
 		base.GameOver ();
 
-		ShowResults();
+		if(!OpenContinue(m_continueUIPRFB, ref m_continueUInstance)) ShowResults();
 	}
 	
 	protected override void Goal ()

@@ -80,7 +80,10 @@ public class TargetsM : TargetMBehaviour
     protected override void GameOver()
     {
         base.GameOver();
-        this.ShowResults();
+        if (!base.OpenContinue(this.m_continueUIPRFB, ref this.m_continueUInstance))
+        {
+            this.ShowResults();
+        }
     }
 
     protected override void Goal()

@@ -47,8 +47,9 @@ public class TimeAttackM : TargetMBehaviour
     public override void Continue()
     {
         base.Continue();
-        // A continue sets the clock to 30 seconds, whatever remained.
+        // A continue sets the clock to 30 seconds, whatever remained, and runs it again.
         this.SetTime(30f);
+        this.TimeEnabled = true;
     }
 
     protected override void GameOver()
@@ -56,7 +57,10 @@ public class TimeAttackM : TargetMBehaviour
         // Time is turned off before the base game over runs, so Update stops counting down.
         TimeEnabled = false;
         base.GameOver();
-        this.ShowResults();
+        if (!base.OpenContinue(this.m_continueUIPRFB, ref this.m_continueUInstance))
+        {
+            this.ShowResults();
+        }
     }
 
     protected override void Goal()

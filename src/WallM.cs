@@ -51,7 +51,10 @@ public class WallM : TargetMBehaviour {
     protected override void GameOver()
     {
         base.GameOver();
-        ShowResults();
+        if (!OpenContinue(m_continueUIPRFB, ref m_continueUInstance))
+        {
+            ShowResults();
+        }
     }
 
     protected override void Goal()

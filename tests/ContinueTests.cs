@@ -2,19 +2,20 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// No mode opens the continue offer (their m_continueUIPRFB is never used), so the host opens it
-/// in the UI root while the round runs, as its prefab would come up.
+/// A mode with its continue offer set opens it when its round ends, in place of the results.
 /// </summary>
 public class ContinueTests : PlayField
 {
-    private static MyButton.Button s_skip;
-
-    private static UIContinue Offer()
+    /// <summary>The offer's prefab, as the modes' m_continueUIPRFB holds it.</summary>
+    private static GameObject Offer()
     {
-        s_skip = Button("Skip");
-        UIContinue offer = Make<UIContinue>("Continue", ("m_continue", Button("Watch")), ("m_skip", s_skip));
-        offer.transform.SetParent(GameObject.Find("UI Root").transform);
-        Engine.Frame();
+        GameObject offer = Engine.Prefab("Continue");
+        MyButton.Button watch = Button("Watch"), skip = Button("Skip");
+        watch.transform.SetParent(offer.transform);
+        skip.transform.SetParent(offer.transform);
+        UIContinue ui = offer.AddComponent<UIContinue>();
+        Engine.SetField(ui, "m_continue", watch);
+        Engine.SetField(ui, "m_skip", skip);
         return offer;
     }
 
@@ -24,16 +25,27 @@ public class ContinueTests : PlayField
         GameObject.Find("IxviRo").SendMessage("onAdRewardedClosedResult");
     }
 
+    /// <summary>The last ball goes wide: the round ends on the offer, not on the results.</summary>
+    private static DraggingPhysics MissTheLastBall()
+    {
+        DraggingPhysics ball = Ball;
+        Shoot(Wide);
+        Engine.Run(4.5f);
+        Assert.NotNull(Object.FindObjectOfType<UIContinue>());
+        Assert.Null(Object.FindObjectOfType<MenuGameOver>());
+        Assert.Equal("UI Root", Object.FindObjectOfType<UIContinue>().transform.parent.name);
+        return ball;
+    }
+
     [Fact]
-    public void TheOfferHidesBallAndPauseAndSkipEndsTheRoundWithResults()
+    public void TheLastMissOpensTheOfferWhichHidesBallAndPauseAndSkipEndsTheRoundWithResults()
     {
         Open("Shootout");
-        Play<ShootoutM>(("m_ballsLeft", 3), ("m_results", Results()));
-        DraggingPhysics ball = Ball;
-        Offer();
+        Play<ShootoutM>(("m_ballsLeft", 1), ("m_results", Results()), ("m_continueUIPRFB", Offer()));
+        DraggingPhysics ball = MissTheLastBall();
         Assert.False(ball.gameObject.activeSelf);
         Assert.False(Hud.m_pause.gameObject.activeSelf);
-        Engine.Click(s_skip.gameObject);
+        Engine.Click(GameObject.Find("Skip"));
         Engine.Frame();
         Assert.Null(Object.FindObjectOfType<UIContinue>());
         Assert.True(Hud.m_pause.gameObject.activeSelf);
@@ -42,12 +54,12 @@ public class ContinueTests : PlayField
     }
 
     [Fact]
-    public void TheAdContinuesShootoutWithTenBallsAndANewKick()
+    public void TheAdContinuesWallWithTenBallsAndANewKick()
     {
-        Open("Shootout");
-        ShootoutM mode = Play<ShootoutM>(("m_ballsLeft", 1), ("m_scorePerGoal", 100), ("m_results", Results()));
-        DraggingPhysics ball = Ball;
-        Offer();
+        Open("Wall", wall: true);
+        WallM mode = Play<WallM>(("m_ballsLeft", 1), ("m_results", Results()), ("m_continueUIPRFB", Offer()),
+            ("m_targetSpawners", new TargetSpawner[0]));
+        DraggingPhysics ball = MissTheLastBall();
         RewardedAdClosed();
         Engine.Frame();
         Assert.Null(Object.FindObjectOfType<UIContinue>());
@@ -61,17 +73,21 @@ public class ContinueTests : PlayField
     }
 
     [Fact]
-    public void TheAdContinuesTimeAttackWithThirtySecondsAndEscapeEndsIt()
+    public void TheAdGivesTimeAttackThirtySecondsThatRunOutOnTheOfferAgainAndEscapeEndsIt()
     {
         Open("Time Attack");
-        TimeAttackM mode = Play<TimeAttackM>(("m_timeLeft", 20f), ("m_results", Results()), ("m_targetSpawners", new TargetSpawner[0]));
-        Offer();
+        TimeAttackM mode = Play<TimeAttackM>(("m_timeLeft", 1f), ("m_results", Results()), ("m_continueUIPRFB", Offer()),
+            ("m_targetSpawners", new TargetSpawner[0]));
+        Engine.Run(1.1f);
+        Assert.NotNull(Object.FindObjectOfType<UIContinue>());
         RewardedAdClosed();
         Assert.Equal("00:30", Hud.timeLabel.text);
         Engine.Run(1f);
         Assert.InRange(mode.m_timeLeft, 28.9f, 29.1f);
 
-        Offer();
+        Engine.Run(29.1f);
+        Assert.NotNull(Object.FindObjectOfType<UIContinue>());
+        Assert.Null(Object.FindObjectOfType<MenuGameOver>());
         Engine.KeyUp(KeyCode.Escape);
         Engine.Frame();
         Assert.Null(Object.FindObjectOfType<UIContinue>());
