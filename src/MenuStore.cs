@@ -150,6 +150,7 @@ public class MenuStore : MonoBehaviour
     private void PowerupBuySuccess(ITransaction transaction)
     {
         Market.Store.GetInstance().Equip(transaction.Ticket);
+        m_powerups.SelectedIndex = m_powerups.SelectedIndex;
         GameObject go = GameObject.Instantiate(m_promptBuy.gameObject) as GameObject;
         PromptBuy prompt = go.GetComponent<PromptBuy>();
         if (prompt != null)
@@ -168,6 +169,7 @@ public class MenuStore : MonoBehaviour
 
     private void TeamBuySuccess(ITransaction transaction)
     {
+        m_teams.SelectedIndex = m_teams.SelectedIndex;
         GameObject go = GameObject.Instantiate(m_promptBuy.gameObject) as GameObject;
         PromptBuy prompt = go.GetComponent<PromptBuy>();
         if (prompt != null)

@@ -134,6 +134,13 @@ public class ScrollContainer : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// Springs the panel so item index sits at the origin; Update then selects it.
+	/// </summary>
+	private void SpringTo(int index){
+		SpringPanel.Begin(scrollTf.gameObject, new Vector3(-index*itemWidth,0f,0f), 8f );
+	}
+	
 	private void OnPointerDown(Vector3 position){
 		
 		// Normalised to 0..1 of the screen, the same space as m_touchArea.
@@ -172,24 +179,24 @@ public class ScrollContainer : MonoBehaviour {
 	private void OnPointerUp(Vector3 position){
 		if(m_dragging){
 			
-			// A positive dist means an overall leftward drag, which selects the next item. A
-			// rightward drag selects the previous item, and both wrap. Example: m_minimunDrag 0.1
+			// A positive dist means an overall leftward drag, which centres the next item. A
+			// rightward drag centres the previous item, and both wrap. Example: m_minimunDrag 0.1
 			// needs a tenth of the screen width, and shorter drags keep the current item.
 			float dist = m_pointerDown.x - m_previousPointer.x;
 			
 			if(dist >= m_minimunDrag){
 				
 				if(m_selected + 1 >= m_objects.Length){
-					DisplayObject(0);
+					SpringTo(0);
 				}
-				else DisplayObject ( m_selected + 1);
+				else SpringTo ( m_selected + 1);
 			}
 			else if (dist <= -m_minimunDrag){
 				
 				if(m_selected - 1 < 0){
-					DisplayObject(m_objects.Length - 1);
+					SpringTo(m_objects.Length - 1);
 				}
-				else DisplayObject (m_selected - 1);
+				else SpringTo (m_selected - 1);
 			}
 			else DisplayObject (m_selected);
 			

@@ -144,7 +144,7 @@ public abstract class Menus : EngineTest
         List<GameObject> items = new List<GameObject>();
         Transform scroll = Items("Teams", Ids, items);
         return Menu<TeamScroll>(new GameObject("Team Scroll"), ("uicamera", UICamera()), ("CenterOn", new GameObject("Center")),
-            ("scrollTf", scroll), ("m_objects", items.ConvertAll(i => i.transform).ToArray()), ("m_teams", Ids),
+            ("scrollTf", scroll), ("m_objects", items.ConvertAll(i => i.transform).ToArray()), ("m_teams", Ids), ("itemWidth", 1f),
             ("nameLabel", Label("Name")), ("buyBtn", new GameObject("Buy").AddComponent<UIButton>()), ("distance", 50f),
             ("m_minimunDrag", 0.1f), ("m_touchArea", new Rect(0f, 0f, 1f, 1f)));
     }

@@ -81,6 +81,26 @@ public class StoreScreenTests : EngineTest
     }
 
     [Fact]
+    public void APaidTeamShowsBoughtAtOnceAndALaterPurchaseGivesOnlyItsOwnItem()
+    {
+        MenuStore menu = OpenStore();
+        Store store = Store.GetInstance();
+        OnePF.OpenIAB.testPaid = true;
+        Next(menu.m_teams);
+        Engine.Click(menu.teamBuyBtn.gameObject);
+        Assert.False(menu.teamBuyBtn.gameObject.activeSelf);
+
+        // A Buy on a team that is bought already (or has no billing id) buys nothing and waits.
+        store.Buy(new TransactionIAP(store.FindTeam(TeamIds.Spain), true));
+        store.Buy(new TransactionIAP(store.FindTeam(TeamIds.Brazil), true));
+        Engine.Click(menu.m_removeAdsEnabled.gameObject);
+        Engine.Frame();
+        Assert.Equal(1f, store.FindTeam(TeamIds.Spain).Quantity);
+        Assert.Equal(1f, store.FindTeam(TeamIds.Brazil).Quantity);
+        Assert.Equal(new[] { "Remove Ads", "Spain" }, Prompts("Prompt Buy").OrderBy(s => s));
+    }
+
+    [Fact]
     public void PaidPowerupRemoveAdsAndUnlockAllAreGivenAndShownBought()
     {
         MenuStore menu = OpenStore();
@@ -89,6 +109,7 @@ public class StoreScreenTests : EngineTest
         Next(menu.m_powerups);
         Assert.Equal("Curve", menu.m_powerups.nameLabel.text);
         Engine.Click(menu.powerBuyBtn.gameObject);
+        Assert.False(menu.powerBuyBtn.gameObject.activeSelf);
         Engine.Click(menu.m_removeAdsEnabled.gameObject);
         Engine.Frame();
         Assert.True(store.IsEquipped(store.FindPowerup(PowerupIds.Curve)));

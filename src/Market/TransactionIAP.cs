@@ -47,6 +47,8 @@ namespace Market {
         }
 
         protected virtual void PurchaseSucceded(Purchase obj) {
+            if (obj == null || obj.Sku != Ticket.IdIAP)
+                return;
             if ( Store.GetInstance().Give(Ticket, Quantity)) {
                 if (Success != null)
                     Success(this);
