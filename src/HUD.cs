@@ -62,7 +62,7 @@ public class HUD : MonoBehaviour {
 
         CytarenSdk.Instance.ShowInterstitial();
         UIContinue p = UIContinue.FindObjectOfType<UIContinue>();
-        if (p == null)
+        if (p == null && FindObjectOfType<MenuPause>() == null)
         {
             GameObject pauseObjMini = Instantiate(pauseObj) as GameObject;
             pauseObjMini.transform.SetParent(root.transform);

@@ -54,6 +54,16 @@ public class PauseTests : Menus
         Engine.Frame();
         Engine.Frame();
         Assert.Equal((0f, true), (Time.timeScale, AudioListener.pause));
+        Engine.KeyUp(KeyCode.Escape);
+        Engine.Frame();
+        Engine.Frame();
+        Assert.Null(Object.FindObjectOfType<MenuPause>());
+        Assert.Equal((1f, false), (Time.timeScale, AudioListener.pause));
+
+        Click(hud, "pauseBtn");
+        Click(hud, "pauseBtn");
+        Engine.Frame();
+        Assert.Single(Object.FindObjectsOfType<MenuPause>());
         Click(Object.FindObjectOfType<MenuPause>(), "mainMenuBtn");
         Engine.Frame();
         Assert.Equal("Menu Home", Application.loadedLevelName);
