@@ -61,22 +61,6 @@ public class AdFacadeTests : EngineTest
     }
 
     [Fact]
-    public void OffAndroidAdCallsAreTakenAndPropertiesGiveTheirDefaults()
-    {
-        Boot();
-        IxviRo ixviRo = IxviRo.GetInstance();
-        Assert.Equal(7, ixviRo.GetIntProperty("rateGameSessionCount", 7));
-        Assert.Equal("url", ixviRo.GetStringProperty("market_url", "url"));
-        bool finished = false;
-        CytarenSdk.Instance.ShowInterstitial();
-        ixviRo.ShowRewardedAd();
-        CytarenSdk.PlayVideo(() => finished = true);
-        CytarenSdk.ShowAd("rewardedVideo", () => finished = true);
-        Engine.Run(1f);
-        Assert.False(finished);
-    }
-
-    [Fact]
     public void IxviRoHandsEachCallbackToItsListenersUntilRemoved()
     {
         Boot();

@@ -16,7 +16,6 @@ namespace UnityEngine
         }
 
         public void Call(string methodName, params object[] args) { throw Refused(); }
-        public T Call<T>(string methodName, params object[] args) { throw Refused(); }
         public void CallStatic(string methodName, params object[] args) { throw Refused(); }
         public T CallStatic<T>(string methodName, params object[] args) { throw Refused(); }
         public T GetStatic<T>(string fieldName) { throw Refused(); }

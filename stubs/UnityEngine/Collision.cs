@@ -11,20 +11,5 @@ namespace UnityEngine
             this.collider = collider;
             this.relativeVelocity = relativeVelocity;
         }
-
-        public GameObject gameObject
-        {
-            get { return collider.gameObject; }
-        }
-
-        public Transform transform
-        {
-            get { return collider.transform; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return collider.attachedRigidbody; }
-        }
     }
 }

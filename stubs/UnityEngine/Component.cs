@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's Component (see README): the shortcuts to the GameObject's parts.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -23,17 +21,9 @@ namespace UnityEngine
             set { m_gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_gameObject.tag; }
-            set { m_gameObject.tag = value; }
-        }
-
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
         public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }
 
         public AudioSource audio { get { return m_gameObject.audio; } }
@@ -41,10 +31,5 @@ namespace UnityEngine
         public Collider2D collider2D { get { return m_gameObject.collider2D; } }
         public Rigidbody rigidbody { get { return m_gameObject.rigidbody; } }
         public Animation animation { get { return m_gameObject.animation; } }
-        public Camera camera { get { return m_gameObject.camera; } }
-
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
     }
 }

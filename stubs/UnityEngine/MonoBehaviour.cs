@@ -28,11 +28,6 @@ namespace UnityEngine
             m_invokes.Add(new Invocation { method = methodName, time = Time.time + time, repeat = repeatRate });
         }
 
-        public void CancelInvoke()
-        {
-            m_invokes.Clear();
-        }
-
         public void CancelInvoke(string methodName)
         {
             m_invokes.RemoveAll(i => i.method == methodName);

@@ -34,7 +34,6 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
-        public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
         // The rotation whose +z is forward and whose +y leans to up; built from that basis.
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)

@@ -15,15 +15,5 @@ namespace UnityEngine
             this.distance = distance;
             this.collider = collider;
         }
-
-        public Transform transform
-        {
-            get { return collider == null ? null : collider.transform; }
-        }
-
-        public Rigidbody rigidbody
-        {
-            get { return collider == null ? null : collider.attachedRigidbody; }
-        }
     }
 }

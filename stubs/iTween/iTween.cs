@@ -8,7 +8,7 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType { easeOutExpo, easeOutElastic, easeOutCubic, easeInOutBack, linear }
 
-    public enum LoopType { none, loop, pingPong }
+    public enum LoopType { none, pingPong }
 
     private enum Kind { Move, Scale, Rotate }
 
