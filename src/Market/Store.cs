@@ -103,6 +103,8 @@ namespace Market {
                     }
                 }
             }
+            team.Equipped = true;
+            team.Oponent = true;
             m_oponent = team;
             return true;
         }
@@ -123,6 +125,7 @@ namespace Market {
                     }
                 }
             }
+            team.Equipped = true;
             m_team = team;
             return true;
         }
