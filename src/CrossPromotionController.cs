@@ -221,7 +221,7 @@ public class CrossPromotionController : MonoBehaviour {
         }
         // Only the first bubble to finish docking receives an automatic click. Later bubbles do
         // not.
-        if(this._firstBubble) {
+        if(this._firstBubble && bubble != null) {
             this._firstBubble = false;
             bubble.GetComponent<AdBubbleEventHandler>().OnClick();
         }
@@ -262,7 +262,7 @@ public class CrossPromotionController : MonoBehaviour {
         borders[0].name = "Left";
         borders[1].name = "Up";
         borders[2].name = "Right";
-        borders[3].name = "Left";
+        borders[3].name = "Down";
     }
     
     private void AdjustBorders() {

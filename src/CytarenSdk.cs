@@ -122,6 +122,8 @@ public class CytarenSdk : MonoBehaviour
 										// culture. If nothing is saved it defaults to now, so the
 										// cooldown counts as over right away.
 										nextWatchDateTime = DateTime.Parse(PlayerPrefs.GetString(watchVideoTimeTag, DateTime.Now.ToString()));
+										if (Application.platform != RuntimePlatform.Android)
+															return;
 										CreateVideoAd();
 					}
 
@@ -183,7 +185,7 @@ public class CytarenSdk : MonoBehaviour
 					{
 										AdRequest.Builder builder = new AdRequest.Builder();
 										AdRequest request = builder.Build();
-										bannerAd.LoadAd(request);
+										bannerView.LoadAd(request);
 					}
 
 					public void HideBannerAd()
@@ -255,7 +257,7 @@ public class CytarenSdk : MonoBehaviour
 										name = "CytarenSdk";
 										// A second copy, for example from reloading the starting
 										// scene, destroys itself so only the first one survives.
-										if (_instance != null)
+										if (_instance != null && _instance != this)
 										{
 															Destroy(gameObject);
 										}
@@ -352,6 +354,7 @@ public class CytarenSdk : MonoBehaviour
 					/// </summary>
 					private void InitAd()
 					{
+										CreateBannerAd();
 										if (Application.platform != RuntimePlatform.Android)
 															return;
 										CreateInterstitialAd();

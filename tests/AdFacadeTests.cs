@@ -40,6 +40,29 @@ public class AdFacadeTests : EngineTest
         Assert.Equal("", sdk.GetIteamName(3));
     }
 
+    private class ReadsSdkOnAwake : MonoBehaviour
+    {
+        private void Awake() { Assert.NotNull(CytarenSdk.Instance); }
+    }
+
+    [Fact]
+    public void AnSdkReadBeforeItsAwakeStaysAndItsBannerLoadsShowsAndHides()
+    {
+        CytarenSdk.IsAdInitDone = false;
+        GameObject go = new GameObject("Ads");
+        go.SetActive(false);
+        go.AddComponent<ReadsSdkOnAwake>();
+        CytarenSdk sdk = go.AddComponent<CytarenSdk>();
+        go.SetActive(true);
+        Engine.Frame();
+        Assert.Same(sdk, CytarenSdk.Instance);
+        Assert.True(sdk != null);
+
+        sdk.LoadBannerAd();
+        sdk.ShowBannerAd();
+        sdk.CloseBanner();
+    }
+
     [Fact]
     public void TheVideoCoolDownIsReadAtStartAndAWatchStartsAnHour()
     {

@@ -68,7 +68,7 @@ public class CrossPromotionTests : EngineTest
         typeof(CrossPromotionAd).GetField("_available", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ads[0], true);
         manager.ImageDownloadedCallback();
         manager.GetNextAd(ad => handed.Add(ad));
-        Assert.Equal(new[] { "a.png" }, handed.ConvertAll(ad => ad.OnTouched()));
+        Assert.Equal(new[] { "p1" }, handed.ConvertAll(ad => ad.OnTouched()));
     }
 
     [Fact]
@@ -97,6 +97,27 @@ public class CrossPromotionTests : EngineTest
         Near(new Vector3(20f, 8f, 1f), UnscaledPhysicsController.instance.cameraBounds.size);
         Assert.Equal(10f, borders.GetChild(2).collider.bounds.min.x, 3);
         Near(new Vector3(-9.5f, 2.5f, -1f), popUp.position);
+    }
+
+    [Fact]
+    public void ABubbleGoneWhileItDocksLetsTheNextAdIn()
+    {
+        BoardScene();
+        GameObject prefab = Engine.Prefab("Bubble");
+        prefab.AddComponent<Animator>();
+        prefab.AddComponent<AdBubbleEventHandler>();
+        prefab.AddComponent<BubbleController>();
+        CrossPromotionController board = Board("Board");
+        Engine.SetField(board, "bubblePrefab", prefab);
+        Engine.Frame();
+        MethodInfo adReady = typeof(CrossPromotionController).GetMethod("onNextAdReady", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        adReady.Invoke(board, new object[] { new CrossPromotionAd("p1", "a.png") });
+        Engine.Run(0.5f);
+        Object.Destroy(Object.FindObjectOfType<BubbleController>().gameObject);
+        Engine.Run(0.1f);
+        adReady.Invoke(board, new object[] { new CrossPromotionAd("p2", "b.png") });
+        Assert.Equal("p2", Object.FindObjectOfType<BubbleController>().url);
     }
 
     [Fact]

@@ -74,7 +74,7 @@ namespace AlbeTix.IxviRo.CrossPromotion
                     string pkg = strings[idx];
                     idx++;
 
-                    CrossPromotionAd ad = new CrossPromotionAd(imageUrl, pkg);
+                    CrossPromotionAd ad = new CrossPromotionAd(pkg, imageUrl);
                     _adsList.Add(ad);
                     Debug.Log("IxviRo - Ad correclty added to crossPromotion ads list");
                 }
