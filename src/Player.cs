@@ -318,7 +318,7 @@ public class Player : MonoBehaviour
                         }
                         else
                         {
-                            AnimatorController.Play(m_animInterceptRM);
+                            AnimatorController.Play(m_animInterceptRD);
                         }
                     }
                     else
@@ -362,7 +362,7 @@ public class Player : MonoBehaviour
                         }
                         else
                         {
-                            AnimatorController.Play(m_animInterceptLM);
+                            AnimatorController.Play(m_animInterceptLD);
                         }
                     }
                     else

@@ -111,14 +111,15 @@ public class ScrollContainer : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Advances the selection, wrapping from the last item to the first.
+	/// Springs the panel to the next item, wrapping from the last item to the first; Update then
+	/// selects it.
 	/// </summary>
 	private void NextClick(MyButton.Button button , Vector3 pointer){
 		if(m_selected + 1 >= m_objects.Length){
-			DisplayObject(0);
+			SpringTo(0);
 		}
 		else {
-			DisplayObject (m_selected + 1);
+			SpringTo (m_selected + 1);
 		}
 	}
 

@@ -58,6 +58,7 @@ public class ShootoutM : Game {
         
 		
 		AddScore( m_scorePerGoal );
+		SetBalls ( BallsLeft + m_ballsPerGoal );
 		
 		if(m_goalAnimation != null){
 			GameObject go = Instantiate ( m_goalAnimation  ) as GameObject;

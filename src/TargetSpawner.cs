@@ -79,8 +79,8 @@ public class TargetSpawner : MonoBehaviour {
 				tries ++;
 			} while (Intersects ( t , list ) && tries < 16  );
 			
-			// After 16 tries the target is destroyed and its slot stays null.
-			if(tries == 16){
+			// A target still overlapping after 16 tries is destroyed and its slot stays null.
+			if(Intersects ( t , list )){
 				Destroy ( t );
 			}
 			else {

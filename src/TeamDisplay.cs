@@ -49,6 +49,7 @@ public class TeamDisplay : MonoBehaviour
         // position.
         centerPos = uicamera.WorldToScreenPoint(CenterOn.transform.position);
         scrollTf.localPosition = Vector3.zero;
+        m_initialPosition = transform.position;
         curIndex = 0;
         m_selected = 0;
         
@@ -82,7 +83,7 @@ public class TeamDisplay : MonoBehaviour
 
         if (nextBtn != null)
         {
-            // Subscribes the NextClick overload that takes a button and a pointer.
+            // Subscribes the NextClick overload that takes the GameObject.
             nextBtn.btnclick += new MyButton.Button.ButtonClickDele(NextClick);
         }
     }

@@ -19,7 +19,7 @@ public class ToggleButton : MonoBehaviour
 	[SerializeField]
 	private List<MyButton.Button> m_objects;
 
-	private int m_selected;
+	private int m_selected = -1;
 
 	public bool ClickToggleEnabled
 	{
@@ -37,8 +37,7 @@ public class ToggleButton : MonoBehaviour
 	{
 		get
 		{
-			// m_selected starts at 0 and never goes below zero, so this returns the first button
-			// even before the first toggle.
+			// m_selected starts at -1, so this is null until the first toggle.
 			if (this.CurrentIndex > -1)
 			{
 				return this.m_objects[this.CurrentIndex];
@@ -98,7 +97,7 @@ public class ToggleButton : MonoBehaviour
 				current.Click += new MyButton.Button.ClickHandler(this.ButtonClick);
 			}
 		}
-		// Current is null only if the list is empty, and Toggle(0) then does nothing.
+		// Current is null until the first toggle; with an empty list Toggle(0) does nothing.
 		if (this.Current == null)
 		{
 			this.Toggle(0);

@@ -29,9 +29,6 @@ public class UnscaledPhysicsObject : MonoBehaviour {
     // Use this for initialization
     void Awake () {
         isKinematic = false;
-        _velocity = Vector3.zero;
-        _drag = 0;
-        _acceleration = Vector3.zero;
 	}
 
     public List<UnscaledCollision> CheckCollision(List<UnscaledPhysicsObject> allPhysicsObjects)
@@ -138,6 +135,7 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                                             ray.direction = Vector3.up;
                                             break;
                                     }
+                                    ray.origin = sphereCenter - ray.direction * sphereRadius;
                                 }
 
                                 // When no ray reaches the box, the overlap still counts as a
@@ -279,8 +277,6 @@ public class UnscaledPhysicsObject : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        _velocity = Vector3.zero;
-
         if (UnscaledPhysicsController.instance != null)
             UnscaledPhysicsController.instance.AddPhysicsObject(this);
 	}

@@ -10,6 +10,7 @@ public class CrossPromotionTests : EngineTest
     {
         public List<string> log = new List<string>();
         public UnscaledPhysicsObject other;
+        public Vector3 normal;
         private void OnUnscaledCollisionEnter(UnscaledCollision c) { Note("enter", c); }
         private void OnUnscaledCollisionStay(UnscaledCollision c) { Note("stay", c); }
         private void OnUnscaledCollisionExit(UnscaledCollision c) { Note("exit", c); }
@@ -17,6 +18,7 @@ public class CrossPromotionTests : EngineTest
         {
             log.Add(phase);
             other = c.otherObject;
+            normal = c.normal;
         }
     }
 
@@ -164,12 +166,12 @@ public class CrossPromotionTests : EngineTest
             spheres[i] = go.AddComponent<UnscaledPhysicsObject>();
             logs[i] = go.AddComponent<ContactLog>();
         }
+        // At 5 units a second the first sphere touches the second after 0.1 s of real time; the
+        // velocity is given before the sphere's first frame.
+        spheres[0].velocity = new Vector3(5f, 0f, 0f);
         Engine.Frame();
         Time.timeScale = 0f;
         float time = Time.time;
-
-        // At 5 units a second the first sphere touches the second after 0.1 s of real time.
-        spheres[0].velocity = new Vector3(5f, 0f, 0f);
         Engine.Run(0.05f);
         Assert.Empty(logs[0].log);
         Engine.Run(0.1f);
@@ -184,5 +186,22 @@ public class CrossPromotionTests : EngineTest
             Assert.Matches("^enter( stay)+ exit$", string.Join(" ", logs[i].log));
             Assert.Same(spheres[1 - i], logs[i].other);
         }
+    }
+
+    [Fact]
+    public void ACircleOnABoxNarrowerThanItTouchesTheBoxTop()
+    {
+        Make<UnscaledPhysicsController>("Unscaled Physics", ("_timeStep", 0.02f)).Init();
+        GameObject box = new GameObject("Box");
+        box.AddComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
+        box.AddComponent<UnscaledPhysicsObject>().Is3D = false;
+        GameObject circle = new GameObject("Circle");
+        circle.transform.position = new Vector3(0f, 0.4f, 0f);
+        circle.AddComponent<CircleCollider2D>();
+        circle.AddComponent<UnscaledPhysicsObject>().Is3D = false;
+        ContactLog log = circle.AddComponent<ContactLog>();
+        Engine.Run(0.1f);
+        Assert.Equal("enter", log.log[0]);
+        Near(Vector3.up, log.normal);
     }
 }

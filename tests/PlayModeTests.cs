@@ -16,11 +16,11 @@ public class PlayModeTests : PlayField
     }
 
     [Fact]
-    public void ShootoutScoresGoalsCostsBallsForMissesAndEndsWithResults()
+    public void ShootoutScoresAndGivesBallsForGoalsCostsBallsForMissesAndEndsWithResults()
     {
         Open("Shootout");
         PlayerPrefs.SetInt("hs shootout", 50);
-        ShootoutM mode = Play<ShootoutM>(("m_ballsLeft", 2), ("m_scorePerGoal", 100), ("m_results", Results()));
+        ShootoutM mode = Play<ShootoutM>(("m_ballsLeft", 1), ("m_scorePerGoal", 100), ("m_ballsPerGoal", 1), ("m_results", Results()));
         Assert.Equal("50", Hud.highScoreLabel.text);
         // Swipes that start beside the ball, or are shorter than 0.05 screen heights, don't kick.
         Vector3 at = Camera.main.WorldToScreenPoint(Ball.transform.position);

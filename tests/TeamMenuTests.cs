@@ -41,6 +41,14 @@ public class TeamMenuTests : Menus
     }
 
     [Fact]
+    public void AToggleLeftToItselfShowsOnlyItsFirstButton()
+    {
+        Toggle("Lone");
+        Engine.Frame();
+        Assert.Equal(new[] { true, false, false }, new[] { "Lone 0", "Lone 1", "Lone 2" }.Select(n => GameObject.Find(n) != null));
+    }
+
+    [Fact]
     public void ABoughtPowerupEquipsAndUnequipsWithItsToggleAnUnboughtOneCannot()
     {
         Boot();
