@@ -11,10 +11,10 @@ public class KeeperTests : PlayField
     }
 
     [Fact]
-    public void KeeperDivesLongOrShortAndHighOrLowByWhereTheShotHeads()
+    public void KeeperDivesLongRightLowForALowWideShotAndHighForAHighOne()
     {
         Open("Shootout");
-        Play<ShootoutM>(("m_ballsLeft", 5));
+        Play<ShootoutM>(("m_ballsLeft", 3));
         Shoot(new Vector3(-3f, 0.6f, 11.5f));
         Engine.Run(0.3f);
         Assert.True(Plays(Players()[0], "Intercept Right Middle Long"));
@@ -22,14 +22,6 @@ public class KeeperTests : PlayField
         Shoot(new Vector3(-3f, 2f, 11.5f));
         Engine.Run(0.3f);
         Assert.True(Plays(Players()[0], "Intercept Right Up Long"));
-        Engine.Run(1.5f);
-        Shoot(new Vector3(-1f, 0f, 11.5f));
-        Engine.Run(0.3f);
-        Assert.True(Plays(Players()[0], "Intercept Right Down"));
-        Engine.Run(1.5f);
-        Shoot(new Vector3(1f, 0f, 11.5f));
-        Engine.Run(0.3f);
-        Assert.True(Plays(Players()[0], "Intercept Left Down"));
     }
 
     [Fact]

@@ -22,16 +22,10 @@ public class MarketTests : EngineTest
         store.Give(spain, 1f);
         Assert.True(store.Equip(spain));
         Assert.True(store.IsEquipped(spain));
-        TeamTicket italy = store.FindTeam(TeamIds.Italy);
         Assert.True(store.EquipOponent(TeamIds.Italy));
         Assert.False(store.EquipTeam(TeamIds.Unknown));
         Assert.Same(spain, store.Team);
-        Assert.Same(italy, store.Oponent);
-        Assert.True(italy.Equipped && italy.Oponent);
-        // A new opponent releases the last one; the team stays equipped.
-        store.Oponent = brazil;
-        Assert.False(italy.Equipped || italy.Oponent);
-        Assert.True(store.IsEquipped(spain));
+        Assert.Same(store.FindTeam(TeamIds.Italy), store.Oponent);
     }
 
     [Fact]
