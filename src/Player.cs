@@ -433,12 +433,12 @@ public class Player : MonoBehaviour
     /// Casts along the ball's velocity, up to m_range, against layer 10 only; no hit returns
     /// Vector3.zero.
     /// </summary>
-    protected Vector3 CalculateContactPoint(Rigidbody obj)
+    protected Vector3 CalculateContactPoint(Rigidbody ball)
     {
         RaycastHit hit;
-        Vector3 direction   = obj.velocity.normalized;
+        Vector3 direction   = ball.velocity.normalized;
         Vector3 target      = Vector3.zero;
-        Ray ray             = new Ray(obj.transform.position, direction);
+        Ray ray             = new Ray(ball.transform.position, direction);
         int layerMask       = 1 << 10;
         if(Physics.Raycast(ray, out hit, m_range, layerMask))
         {
@@ -456,12 +456,12 @@ public class Player : MonoBehaviour
     /// <summary>
     /// Seconds to reach the target at the current speed; a stopped ball divides by zero.
     /// </summary>
-    protected float CalculateTime(Rigidbody obj,
+    protected float CalculateTime(Rigidbody ball,
                                 Vector3 target)
     {
-        Vector3 difference = target - obj.transform.position;
+        Vector3 difference = target - ball.transform.position;
         float distance = difference.magnitude;
-        float speed = obj.velocity.magnitude;
+        float speed = ball.velocity.magnitude;
         return distance / speed;
     }
 

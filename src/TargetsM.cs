@@ -98,8 +98,8 @@ public class TargetsM : TargetMBehaviour
         {
             if (!this.WasTargetHit())
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.m_goalAnimation) as GameObject;
-                gameObject.transform.SetParent(base.root.transform);
+                GameObject goalAnimation = UnityEngine.Object.Instantiate(this.m_goalAnimation) as GameObject;
+                goalAnimation.transform.SetParent(base.root.transform);
             }
         }
     }
@@ -110,8 +110,8 @@ public class TargetsM : TargetMBehaviour
         {
             if (!this.WasTargetHit())
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.m_missAnimation) as GameObject;
-                gameObject.transform.SetParent(base.root.transform);
+                GameObject missAnimation = UnityEngine.Object.Instantiate(this.m_missAnimation) as GameObject;
+                missAnimation.transform.SetParent(base.root.transform);
             }
         }
     }
@@ -177,12 +177,12 @@ public class TargetsM : TargetMBehaviour
     {
         if (this.m_results != null)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(this.m_results) as GameObject;
-            gameObject.transform.SetParent(base.root.transform);
-            gameObject.transform.localScale = Vector3.one;
-            MenuGameOver component = gameObject.GetComponent<MenuGameOver>();
-            component.DisplayHighScore(base.HighScore);
-            component.DisplayScore(base.Score);
+            GameObject resultsInstance = UnityEngine.Object.Instantiate(this.m_results) as GameObject;
+            resultsInstance.transform.SetParent(base.root.transform);
+            resultsInstance.transform.localScale = Vector3.one;
+            MenuGameOver resultsScript = resultsInstance.GetComponent<MenuGameOver>();
+            resultsScript.DisplayHighScore(base.HighScore);
+            resultsScript.DisplayScore(base.Score);
             // The HUD is hidden only when a results prefab exists, so without one it stays
             // visible.
             this.m_hud.gameObject.SetActive(false);
@@ -215,15 +215,15 @@ public class TargetsM : TargetMBehaviour
         this.SetTargetCount(this.TargetHits + 1);
         // Example: 100 points per goal with a multiplier of 1.5 adds 150; fractions are truncated
         // by the int cast.
-        float num = (float)this.m_scorePerGoal * bonus.multiplierScore;
-        base.AddScore((int)num);
+        float score = this.m_scorePerGoal * bonus.multiplierScore;
+        base.AddScore((int)score);
         if (this.m_greatAnimation != null)
         {
             // The "great" animation plays only for the first target hit of a kick.
             if (this.m_targetHits.Count == 1)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.m_greatAnimation) as GameObject;
-                gameObject.transform.SetParent(base.root.transform);
+                GameObject greatAnimation = UnityEngine.Object.Instantiate(this.m_greatAnimation) as GameObject;
+                greatAnimation.transform.SetParent(base.root.transform);
             }
         }
     }

@@ -110,12 +110,12 @@ public class TimeAttackM : TargetMBehaviour
     {
         if (this.m_results != null)
         {
-            GameObject gameObject = UnityEngine.Object.Instantiate(this.m_results) as GameObject;
-            gameObject.transform.SetParent(base.root.transform);
-            gameObject.transform.localScale = Vector3.one;
-            MenuGameOver component = gameObject.GetComponent<MenuGameOver>();
-            component.DisplayHighScore(base.HighScore);
-            component.DisplayScore(base.Score);
+            GameObject resultsInstance = UnityEngine.Object.Instantiate(this.m_results) as GameObject;
+            resultsInstance.transform.SetParent(base.root.transform);
+            resultsInstance.transform.localScale = Vector3.one;
+            MenuGameOver resultsScript = resultsInstance.GetComponent<MenuGameOver>();
+            resultsScript.DisplayHighScore(base.HighScore);
+            resultsScript.DisplayScore(base.Score);
             this.m_hud.gameObject.SetActive(false);
         }
     }
@@ -132,7 +132,7 @@ public class TimeAttackM : TargetMBehaviour
     protected override void TargetCollisionEnter_Once(TargetBonus bonus, Collider other)
     {
         base.TargetCollisionEnter_Once(bonus, other);
-        float score = (float)this.m_scorePerGoal * bonus.multiplierScore;
+        float score = this.m_scorePerGoal * bonus.multiplierScore;
         base.AddScore((int)score);
         // Example: 5 seconds per goal with a time multiplier of 2 adds 10 seconds.
         this.AddTime(this.m_timePerGoal * bonus.multiplierTime);
@@ -155,10 +155,10 @@ public class TimeAttackM : TargetMBehaviour
             {
                 // The previous value is kept so game over fires only on the frame the clock
                 // crosses zero.
-                float timeLeft = this.m_timeLeft;
+                float previousTime = this.m_timeLeft;
                 float newTime = this.m_timeLeft - Time.deltaTime;
                 this.SetTime(newTime);
-                if (this.m_timeLeft <= 0f && timeLeft > 0f)
+                if (this.m_timeLeft <= 0f && previousTime > 0f)
                 {
                     this.GameOver();
                     // -1 marks the time as expired; the branch below relies on it to disable ball

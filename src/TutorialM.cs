@@ -19,8 +19,8 @@ public class TutorialM : Game
 		base.Invoke("LoadGame", 5f);
 		if (this.m_goalAnimation != null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.m_goalAnimation) as GameObject;
-			gameObject.transform.SetParent(base.root.transform);
+			GameObject goalAnimation = UnityEngine.Object.Instantiate(this.m_goalAnimation) as GameObject;
+			goalAnimation.transform.SetParent(base.root.transform);
 		}
 	}
 
@@ -35,10 +35,10 @@ public class TutorialM : Game
 	{
 		if (this.m_win != null)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.m_win.gameObject) as GameObject;
-			if (gameObject != null)
+			GameObject prompt = UnityEngine.Object.Instantiate(this.m_win.gameObject) as GameObject;
+			if (prompt != null)
 			{
-				gameObject.transform.SetParent(base.root.transform);
+				prompt.transform.SetParent(base.root.transform);
 			}
 		}
 	}

@@ -69,18 +69,17 @@ public class TutorialPhase : MonoBehaviour
 	{
 		// Only bodies that were not kinematic are recorded, so bodies already kinematic stay that
 		// way on resume.
-		Rigidbody[] array = UnityEngine.Object.FindObjectsOfType<Rigidbody>();
-		Rigidbody[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		Rigidbody[] bodies = UnityEngine.Object.FindObjectsOfType<Rigidbody>();
+		for (int i = 0; i < bodies.Length; i++)
 		{
-			Rigidbody rigidbody = array2[i];
-			if (!rigidbody.isKinematic)
+			Rigidbody body = bodies[i];
+			if (!body.isKinematic)
 			{
-				rigidbody.isKinematic = true;
-				this.m_bodies.Add(rigidbody);
+				body.isKinematic = true;
+				this.m_bodies.Add(body);
 				// Velocities are stored at the same index as their bodies so they can be restored
 				// in pairs.
-				this.m_velocities.Add(rigidbody.velocity);
+				this.m_velocities.Add(body.velocity);
 			}
 		}
 		this.m_paused = true;
