@@ -49,9 +49,9 @@ public class MenuTeams : MonoBehaviour
 
         #region External
 
-        backBtn.btnclick += (MyButton.Button.ButtonClickDele)BackClick;
-        playbtn.btnclick += (MyButton.Button.ButtonClickDele)PlayClick;
-        storeBtn.btnclick += (MyButton.Button.ButtonClickDele)StoreClick;
+        backBtn.btnclick += BackClick;
+        playbtn.btnclick += PlayClick;
+        storeBtn.btnclick += StoreClick;
 
         #endregion
 

@@ -54,12 +54,11 @@ public class TeamDisplay : MonoBehaviour
         m_selected = 0;
         
         // 角色解锁
-        GUITeam[] teams = this.m_teams;
-        for (int i = 0; i < teams.Length; i++)
+        for (int i = 0; i < this.m_teams.Length; i++)
         {
-            GUITeam gUITeam = teams[i];
-            Market.TeamTicket teamTicket = Market.Store.GetInstance().FindTeam(gUITeam.m_teamId);
-            GameObject lockObj = gUITeam.lockObj;
+            GUITeam team = this.m_teams[i];
+            Market.TeamTicket teamTicket = Market.Store.GetInstance().FindTeam(team.m_teamId);
+            GameObject lockObj = team.lockObj;
             if (lockObj != null)
             {
                 // A team with no store ticket is shown as locked, the same as an unbought one.
@@ -155,16 +154,16 @@ public class TeamDisplay : MonoBehaviour
     {
         if (index >= 0 && index < this.m_teams.Length)
         {
-            GUITeam gUITeam = this.m_teams[index];
+            GUITeam team = this.m_teams[index];
             // Moves this object so the chosen team's texture lands at the starting position.
-            Vector3 b = this.m_initialPosition - gUITeam.m_texture.transform.localPosition;
+            Vector3 targetPosition = this.m_initialPosition - team.m_texture.transform.localPosition;
             iTween.MoveTo(
                 base.gameObject, 
-                iTween.Hash(new object[] { "position", b, "time", 0.25f, "easetype", iTween.EaseType.easeOutExpo })
+                iTween.Hash(new object[] { "position", targetPosition, "time", 0.25f, "easetype", iTween.EaseType.easeOutExpo })
             );
             if (this.m_name != null)
             {
-                this.m_name.text = gUITeam.m_name;
+                this.m_name.text = team.m_name;
             }
             this.m_selected = index;
         }

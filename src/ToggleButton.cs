@@ -118,14 +118,14 @@ public class ToggleButton : MonoBehaviour
 		this.Toggle(this.m_selected);
 	}
 
-	public void Toggle(MyButton.Button obj)
+	public void Toggle(MyButton.Button button)
 	{
 		// Taken before the loop, because the loop changes m_selected.
 		MyButton.Button previous = this.Current;
 		for (int i = 0; i < this.m_objects.Count; i++)
 		{
 			// A button not in the list hides every button and keeps the old index.
-			if (this.m_objects[i] != obj)
+			if (this.m_objects[i] != button)
 			{
 				this.m_objects[i].gameObject.SetActive(false);
 			}

@@ -55,12 +55,12 @@ public class UIContinue : MonoBehaviour, IBXListener
 
     private void SetBallEnabled(bool enabled)
     {
-        DraggingPhysics draggingPhysics = UnityEngine.Object.FindObjectOfType<Game>().ball;
+        DraggingPhysics ball = UnityEngine.Object.FindObjectOfType<Game>().ball;
         // The last ball found is kept, so the ball can still be toggled if it can no longer be
         // found.
-        if (draggingPhysics != null)
+        if (ball != null)
         {
-            this.m_ball = draggingPhysics;
+            this.m_ball = ball;
         }
         if (this.m_ball != null)
         {

@@ -24,11 +24,9 @@ public class UIRate : MonoBehaviour
 	{
 		this.m_yes.Click += new MyButton.Button.ClickHandler(this.YesClick);
 		this.m_no.Click += new MyButton.Button.ClickHandler(this.NoClick);
-		Configuration configuration = Configuration.GetInstance();
 		// Both counters go up each time the prompt opens, whatever the player picks.
-		configuration.RateShowsCount++;
-		Configuration configuration2 = Configuration.GetInstance();
-		configuration2.GameSessionCount++;
+		Configuration.GetInstance().RateShowsCount++;
+		Configuration.GetInstance().GameSessionCount++;
 		iTween.ScaleFrom(base.gameObject, iTween.Hash(new object[]
 		{
 			"scale",
