@@ -39,13 +39,13 @@ public class PromptTeam : MonoBehaviour
 
     void Update()
     {
-        foreach(Touch view in Input.touches)
+        foreach(Touch touch in Input.touches)
         {
-            if (view.phase == TouchPhase.Began)
+            if (touch.phase == TouchPhase.Began)
             {
                 Vector3 point = Vector3.zero;
-                point.x = view.position.x;
-                point.y = view.position.y;
+                point.x = touch.position.x;
+                point.y = touch.position.y;
                 OnPointerDown(point);
             }
         }

@@ -96,10 +96,10 @@ namespace Market {
 
             foreach (Ticket item in m_tickets) {
                 if (item is TeamTicket) {
-                    TeamTicket team2 = (TeamTicket)item;
-                    if (team2.Equipped && team2.Oponent) {
-                        if (Unequip(team2))
-                            team2.Oponent = false;
+                    TeamTicket otherTeam = (TeamTicket)item;
+                    if (otherTeam.Equipped && otherTeam.Oponent) {
+                        if (Unequip(otherTeam))
+                            otherTeam.Oponent = false;
                     }
                 }
             }
@@ -119,9 +119,9 @@ namespace Market {
 
             foreach (Ticket item in m_tickets) {
                 if (item is TeamTicket) {
-                    TeamTicket team2 = (TeamTicket)item;
-                    if (team2.Equipped && !team2.Oponent) {
-                        Unequip(team2);
+                    TeamTicket otherTeam = (TeamTicket)item;
+                    if (otherTeam.Equipped && !otherTeam.Oponent) {
+                        Unequip(otherTeam);
                     }
                 }
             }
