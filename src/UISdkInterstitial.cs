@@ -106,9 +106,9 @@ public class UISdkInterstitial : MonoBehaviour {
 				private string GetPinglunNum()
 				{
 					// 3456 gives "(3,456)" and 3005 gives "(3,005)".
-					int num = Random.Range(1000, 5000);
-					int head = num / 1000;
-					int end = num % 1000;
+					int count = Random.Range(1000, 5000);
+					int head = count / 1000;
+					int end = count % 1000;
 					string pingluntext = "(" + head + "," + end.ToString("000") + ")";
 					return pingluntext;
 				}

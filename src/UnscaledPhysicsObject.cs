@@ -64,9 +64,9 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                     // collider.
                     if (thisCircle.bounds.Intersects(other.bounds) || other.bounds.Contains(thisCircle.transform.position))
                     {
-                        UnscaledPhysicsObject uvphysicsObj = other.GetComponent<UnscaledPhysicsObject>();
+                        UnscaledPhysicsObject otherPhysicsObj = other.GetComponent<UnscaledPhysicsObject>();
 
-                        if (uvphysicsObj != null)
+                        if (otherPhysicsObj != null)
                         {
                             if (other is CircleCollider2D)
                             {
@@ -79,7 +79,7 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                                 
                                 if (ray.direction == Vector3.zero)
                                 {
-                                    collisionList.Add(new UnscaledCollision(transform.position, other.transform.forward, uvphysicsObj, this));
+                                    collisionList.Add(new UnscaledCollision(transform.position, other.transform.forward, otherPhysicsObj, this));
                                     continue;
                                 }                              
 
@@ -90,7 +90,7 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                                 {
                                     if (hit.collider == other)
                                     {
-                                        collisionList.Add(new UnscaledCollision(hit.point, hit.normal, uvphysicsObj, this));
+                                        collisionList.Add(new UnscaledCollision(hit.point, hit.normal, otherPhysicsObj, this));
                                         break;
                                     }
                                 }
@@ -107,7 +107,7 @@ public class UnscaledPhysicsObject : MonoBehaviour {
 
                                 if (ray.direction == Vector3.zero)
                                 {
-                                    collisionList.Add(new UnscaledCollision(transform.position, other.transform.forward, uvphysicsObj, this));
+                                    collisionList.Add(new UnscaledCollision(transform.position, other.transform.forward, otherPhysicsObj, this));
                                     continue;
                                 }  
 
@@ -118,7 +118,7 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                                     {
                                         if (hit.collider == other)
                                         {
-                                            collisionList.Add(new UnscaledCollision(hit.point, hit.normal, uvphysicsObj, this));
+                                            collisionList.Add(new UnscaledCollision(hit.point, hit.normal, otherPhysicsObj, this));
                                             hitFound = true;
                                             break;
                                         }
@@ -142,11 +142,11 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                                 // contact, with this position and the box's forward axis as
                                 // normal.
                                 if (!hitFound)
-                                    collisionList.Add(new UnscaledCollision(transform.position, other.transform.forward, uvphysicsObj, this));
+                                    collisionList.Add(new UnscaledCollision(transform.position, other.transform.forward, otherPhysicsObj, this));
                             }
                             else
                             {
-                                collisionList.Add(new UnscaledCollision(transform.position, other.transform.forward, uvphysicsObj, this));
+                                collisionList.Add(new UnscaledCollision(transform.position, other.transform.forward, otherPhysicsObj, this));
                             }
                         }
                     }
@@ -178,9 +178,9 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                 {
                     if (thisSphere.bounds.Intersects(other.bounds))
                     {
-                        UnscaledPhysicsObject uvphysicsObj = other.GetComponent<UnscaledPhysicsObject>();
+                        UnscaledPhysicsObject otherPhysicsObj = other.GetComponent<UnscaledPhysicsObject>();
 
-                        if (uvphysicsObj != null)
+                        if (otherPhysicsObj != null)
                         {
                             if (other is SphereCollider)
                             {
@@ -195,7 +195,7 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                                 // A contact is recorded only if the ray actually hits, so
                                 // overlapping bounds with separated spheres give none.
                                 if (ray.direction != Vector3.zero && other.Raycast(ray, out   hit, sphereRadius * 2))
-                                    collisionList.Add(new UnscaledCollision(hit.point, hit.normal, uvphysicsObj, this));                                
+                                    collisionList.Add(new UnscaledCollision(hit.point, hit.normal, otherPhysicsObj, this));                                
                             }
                             else if (other is BoxCollider)
                             {
@@ -211,11 +211,11 @@ public class UnscaledPhysicsObject : MonoBehaviour {
                                 {
                                     RaycastHit hit;
                                     if (other.Raycast(ray, out   hit, sphereRadius * 2))
-                                        collisionList.Add(new UnscaledCollision(hit.point, hit.normal, uvphysicsObj, this));
+                                        collisionList.Add(new UnscaledCollision(hit.point, hit.normal, otherPhysicsObj, this));
                                 }
                                 else
                                 {
-                                    collisionList.Add(new UnscaledCollision(closestPoint, (closestPoint - other.transform.position), uvphysicsObj, this));
+                                    collisionList.Add(new UnscaledCollision(closestPoint, (closestPoint - other.transform.position), otherPhysicsObj, this));
                                 }
                             }
 
