@@ -264,7 +264,7 @@ public class CytarenSdk : MonoBehaviour
 										else
 										{
 															_instance = this;
-															DontDestroyOnLoad((UnityEngine.Object)this);
+															DontDestroyOnLoad(this);
 										}
 					}
 					private void InitPay()
@@ -486,7 +486,6 @@ public class CytarenSdk : MonoBehaviour
 					/// <param name="id">Identifier.</param>
 					public string GetProductIdentifier(string id)
 					{
-										string result = string.Empty;
 										return id;
 					}
 

@@ -348,7 +348,7 @@ public class IxviroIOSPlugin
 	}
 	
 	/// <summary>
-	/// The lower-case "m" matches the native entry point this forwards to.
+	/// The lower-case "r" matches the native entry point this forwards to.
 	/// </summary>
 	public static void IxviroOnInsideGame()
 	{

@@ -1,5 +1,5 @@
-// The other half of MenuGameOver: Showaddd is the Android build's ad hook. Ads are not rebuilt, so
-// it is declared without a body and its call in Start does nothing.
+// The other half of MenuGameOver: Showaddd is the Android build's ad hook. The ad SDK is not part
+// of this build, so it is declared without a body and its call in Start does nothing.
 public partial class MenuGameOver
 {
     partial void Showaddd();

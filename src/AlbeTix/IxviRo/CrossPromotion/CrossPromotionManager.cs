@@ -132,10 +132,10 @@ namespace AlbeTix.IxviRo.CrossPromotion
         {
             if (_getNextAdCallback != null && _currentIndex < _adsList.Count && _adsList[_currentIndex].IsAvailable())
             {
-                int ad = _currentIndex;
+                int adIndex = _currentIndex;
                 _currentIndex++;
 
-                _getNextAdCallback(_adsList[ad]);
+                _getNextAdCallback(_adsList[adIndex]);
                 // Cleared after use so a later download does not hand out a second ad for the same
                 // request.
                 _getNextAdCallback = null;
